@@ -25,49 +25,49 @@ namespace DocumentReview.Plugins.Sample
 		public ValidateResult Validate(IReviewable reviewable, IList<IReviewable> allReviewables,
 			ValidationAction action)
 		{
-			var changingPage =
+			var changingField =
 				allReviewables.FirstOrDefault(x => x.Name == "User") ?? reviewable;
 
-			var valueHelp = "other value ";
+			var valuePrefix = "other value ";
 			if (!string.IsNullOrEmpty(_settings.Settings))
 			{
-				valueHelp = _settings.Settings;
+				valuePrefix = _settings.Settings;
 			}
 
 			// The counter is static, so it is shared by every instance and document and grows by
 			// one per call, giving "other value 1", "other value 2" and so on.
-			var newValue = $"{valueHelp}{_value++}";
+			var newValue = $"{valuePrefix}{_counter++}";
 
-			var textResult = "";
-			if (changingPage.Name == "User")
+			var message = "";
+			if (changingField.Name == "User")
 			{
-				textResult = $"field '{changingPage.Name}' will get the value '{newValue}'. The field User is changed b/c that field exists. On other documents the changed field would be the current field.";
+				message = $"field '{changingField.Name}' will get the value '{newValue}'. The field User is changed b/c that field exists. On other documents the changed field would be the current field.";
 			}
 			else
 			{
-				textResult = $"field '{changingPage.Name}' will get the value '{newValue}'.";
+				message = $"field '{changingField.Name}' will get the value '{newValue}'.";
 			}
 
 			// Answering No returns Continue, so the counter has still advanced and the next
 			// proposal skips a number.
-			if (MessageBox.Show(textResult,
+			if (MessageBox.Show(message,
 				    "Set field",
 				    MessageBoxButton.YesNo) == MessageBoxResult.Yes)
 			{
-				changingPage.SetValue(newValue);
-				changingPage.ClearErrors();
-				changingPage.FailedRuleID = "rule that failed";
-				changingPage.ShortMessage = "short error";
-				changingPage.LongMessage = "Long error message";
+				changingField.SetValue(newValue);
+				changingField.ClearErrors();
+				changingField.FailedRuleID = "rule that failed";
+				changingField.ShortMessage = "short error";
+				changingField.LongMessage = "Long error message";
 				// The field is left invalid on purpose with sample messages, so after Yes the new
 				// value still shows as an error.
-				changingPage.IsValid = false;
-				changingPage.IsForcedValid = false;
-				changingPage.IsConfirmed = false;
+				changingField.IsValid = false;
+				changingField.IsForcedValid = false;
+				changingField.IsConfirmed = false;
 
 				DocReviewValidationProcedure();
 
-				changingPage.IsModified = false;
+				changingField.IsModified = false;
 				return ValidateResult.Handled;
 			}
 
@@ -79,7 +79,7 @@ namespace DocumentReview.Plugins.Sample
 		{
 		}
 
-		private static int _value = 1;
+		private static int _counter = 1;
 
 		private void DocReviewValidationProcedure()
 		{
