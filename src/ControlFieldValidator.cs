@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows;
 using DocumentReview.Interfaces;
 using Skilja.Romeo.Validation.Interfaces;
 
@@ -37,7 +36,7 @@ namespace DocumentReview.Plugins.Sample
 				{
 					reviewable.IsValid = false;
 					reviewable.ShortMessage = "Nur A oder B als Wert erlaubt";
-					reviewable.LongMessage = $"Nur A oder B als Wert erlaubt";
+					reviewable.LongMessage = "Nur A oder B als Wert erlaubt";
 				}
 				// Reset after every outcome, so the framework sees the control field as unmodified
 				// once this validator has handled it.
